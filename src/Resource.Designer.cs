@@ -76,6 +76,12 @@ namespace VeldaRia {
 			// aapt resource value: 0x7f02000c
 			public const int splash = 2130837516;
 			
+			// aapt resource value: 0x7f02000d
+			public const int h = 2130837517;
+			
+			// aapt resource value: 0x7f02000e
+			public const int ic_drawer = 2130837518;
+			
 			static Drawable()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -501,6 +507,27 @@ namespace VeldaRia {
 			
 			// aapt resource value: 0x7f040015
 			public const int zero = 2130968597;
+			
+			// aapt resource value: 0x7f04001c
+			public const int drawer_open = 2130968604;
+			
+			// aapt resource value: 0x7f04001d
+			public const int mnuDashboard = 2130968605;
+			
+			// aapt resource value: 0x7f04001e
+			public const int txtYes = 2130968606;
+			
+			// aapt resource value: 0x7f04001f
+			public const int txtok = 2130968607;
+			
+			// aapt resource value: 0x7f040020
+			public const int btnNotok = 2130968608;
+			
+			// aapt resource value: 0x7f040021
+			public const int problem = 2130968609;
+			
+			// aapt resource value: 0x7f040022
+			public const int txtnewversion = 2130968610;
 			
 			static String()
 			{

@@ -68,8 +68,8 @@ namespace VeldaRia
       SQLite.SQLite3.Config(SQLite.SQLite3.ConfigOption.Serialized);
 
 
-      mDrawerLayout = FindViewById<Android.Support.V4.Widget.DrawerLayout>(Resource.Id.drawer_layout);
-      mRightDrawer = FindViewById<ListView>(Resource.Id.right_drawer);
+      mDrawerLayout = FindViewById<Android.Support.V4.Widget.DrawerLayout>(Resource.Id.myDrawer);
+      mRightDrawer = FindViewById<ListView>(Resource.Id.rightListView);
       // The tag must stay an int other than 0. MyActionBarDrawerToggle casts it to int, and for a
       // non-zero tag it skips the base open, close and slide handling.
       mRightDrawer.Tag = 1;
@@ -101,7 +101,7 @@ namespace VeldaRia
        );
 
 
-      mRightAdapter = new ArrayAdapter(this, Resource.Layout.RightMenuItem, mRightItems);
+      mRightAdapter = new ArrayAdapter(this, Resource.Layout.RightListTemplate, mRightItems);
 
       mRightDrawer.Adapter = new RightMenuAdapter(this, mRightItems);
 
@@ -136,15 +136,15 @@ namespace VeldaRia
       var txtLastnameac = FindViewById<TextView>(Resource.Id.txtLastnameac);
       var txtUsernameac = FindViewById<TextView>(Resource.Id.txtUsernameac);
       var txtIdac = FindViewById<TextView>(Resource.Id.txtIdac);
-      var txtMerchantNameac = FindViewById<TextView>(Resource.Id.txtMerchantNameac);
+      var txtMerchantNameac = FindViewById<TextView>(Resource.Id.txtFarsiDateEnteredac);
       var txtMobileac = FindViewById<TextView>(Resource.Id.txtMobileac);
 
 
 
       var txtCardNumac = FindViewById<EditText>(Resource.Id.txtCardNumac);
 
-      var ClickBarcodeac = FindViewById<Button>(Resource.Id.ClickBarcodeac);
-      var Clickactivecard = FindViewById<Button>(Resource.Id.Clickactivecard);
+      var ClickBarcodeac = FindViewById<Button>(Resource.Id.btnReadBarcodeac);
+      var Clickactivecard = FindViewById<Button>(Resource.Id.btnActive);
 
       // Scanning is only allowed while online, because the result is meant for the online
       // activation step.
@@ -155,7 +155,7 @@ namespace VeldaRia
         {
           Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
 
-          Android.Views.View view = LayoutInflater.Inflate(Resource.Layout.Loading, null);
+          Android.Views.View view = LayoutInflater.Inflate(Resource.Layout.LoadingDialog, null);
 
           builder.SetView(view);
 
@@ -217,7 +217,7 @@ namespace VeldaRia
           
           Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
 
-          Android.Views.View view = LayoutInflater.Inflate(Resource.Layout.Loading, null);
+          Android.Views.View view = LayoutInflater.Inflate(Resource.Layout.LoadingDialog, null);
 
           builder.SetView(view);
 
@@ -300,7 +300,7 @@ namespace VeldaRia
       if (isOnline)
       {
         Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
-        Android.Views.View view = LayoutInflater.Inflate(Resource.Layout.Loading, null);
+        Android.Views.View view = LayoutInflater.Inflate(Resource.Layout.LoadingDialog, null);
 
         builder.SetView(view);
 
@@ -328,7 +328,7 @@ namespace VeldaRia
           var txtLastnameac = FindViewById<TextView>(Resource.Id.txtLastnameac);
           var txtUsernameac = FindViewById<TextView>(Resource.Id.txtUsernameac);
           var txtIdac = FindViewById<TextView>(Resource.Id.txtIdac);
-          var txtMerchantNameac = FindViewById<TextView>(Resource.Id.txtMerchantNameac);
+          var txtMerchantNameac = FindViewById<TextView>(Resource.Id.txtFarsiDateEnteredac);
           var txtMobileac = FindViewById<TextView>(Resource.Id.txtMobileac);
 
 
@@ -453,7 +453,7 @@ namespace VeldaRia
     public override bool OnCreateOptionsMenu(IMenu menu)
     {
 
-      MenuInflater.Inflate(Resource.Menu.main, menu);
+      MenuInflater.Inflate(Resource.Menu.action_bar, menu);
 
       return base.OnCreateOptionsMenu(menu);
     }
@@ -487,7 +487,7 @@ namespace VeldaRia
         switch (id)
         {
           // The settings action opens or closes the right drawer.
-          case Resource.Id.action_settings:
+          case Resource.Id.downloads:
             if (mDrawerLayout.IsDrawerOpen(mRightDrawer))
               mDrawerLayout.CloseDrawer(mRightDrawer);
             else
@@ -512,9 +512,9 @@ namespace VeldaRia
     private void newalert()
     {
       Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
-      Android.Views.View view = LayoutInflater.Inflate(Resource.Layout.error, null);
+      Android.Views.View view = LayoutInflater.Inflate(Resource.Layout.InfoDetailDialog, null);
 
-      TextView txterr = view.FindViewById<TextView>(Resource.Id.txtError);
+      TextView txterr = view.FindViewById<TextView>(Resource.Id.InfoDetail);
 
       txterr.Text = Resources.GetString(Resource.String.problem);
 

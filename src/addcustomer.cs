@@ -61,8 +61,8 @@ namespace VeldaRia
       SQLite.SQLite3.Config(SQLite.SQLite3.ConfigOption.Serialized);
 
 
-      mDrawerLayout = FindViewById<Android.Support.V4.Widget.DrawerLayout>(Resource.Id.drawer_layout);
-      mRightDrawer = FindViewById<ListView>(Resource.Id.right_drawer);
+      mDrawerLayout = FindViewById<Android.Support.V4.Widget.DrawerLayout>(Resource.Id.myDrawer);
+      mRightDrawer = FindViewById<ListView>(Resource.Id.rightListView);
       // A non-zero int tag makes MyActionBarDrawerToggle skip base handling for this drawer.
       // Clearing the tag, or making it something other than an int, breaks the cast there.
       mRightDrawer.Tag = 1;
@@ -92,7 +92,7 @@ namespace VeldaRia
        );
 
 
-      mRightAdapter = new ArrayAdapter(this, Resource.Layout.RightMenuItem, mRightItems);
+      mRightAdapter = new ArrayAdapter(this, Resource.Layout.RightListTemplate, mRightItems);
 
       mRightDrawer.Adapter = new RightMenuAdapter(this, mRightItems);
 
@@ -125,7 +125,7 @@ namespace VeldaRia
       var txtTel = FindViewById<EditText>(Resource.Id.txtTel);
       var txtMobile = FindViewById<EditText>(Resource.Id.txtMobile);
       var txtrepresenter = FindViewById<EditText>(Resource.Id.txtrepresenter);
-      CheckBox chbfill = FindViewById<CheckBox>(Resource.Id.checkbox);
+      CheckBox chbfill = FindViewById<CheckBox>(Resource.Id.chbfill);
 
       // While checked, the mobile number is copied into the username and both password fields.
       // Unchecking clears all three. Later edits to the mobile field are not copied over until the
@@ -148,7 +148,7 @@ namespace VeldaRia
 
       };
 
-      var btnnewcustomer = FindViewById<Button>(Resource.Id.btnnewcustomer);
+      var btnnewcustomer = FindViewById<Button>(Resource.Id.btnSave);
 
       btnnewcustomer.Click += async delegate
       {
@@ -157,7 +157,7 @@ namespace VeldaRia
         {
           Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
 
-          Android.Views.View view = LayoutInflater.Inflate(Resource.Layout.Loading, null);
+          Android.Views.View view = LayoutInflater.Inflate(Resource.Layout.LoadingDialog, null);
 
           builder.SetView(view);
 
@@ -335,7 +335,7 @@ public override void OnConfigurationChanged(Android.Content.Res.Configuration ne
 public override bool OnCreateOptionsMenu(IMenu menu)
 {
 
-  MenuInflater.Inflate(Resource.Menu.main, menu);
+  MenuInflater.Inflate(Resource.Menu.action_bar, menu);
 
   return base.OnCreateOptionsMenu(menu);
 }
@@ -365,7 +365,7 @@ public override bool OnOptionsItemSelected(IMenuItem item)
     int id = item.ItemId;
     switch (id)
     {
-      case Resource.Id.action_settings:
+      case Resource.Id.downloads:
         if (mDrawerLayout.IsDrawerOpen(mRightDrawer))
           mDrawerLayout.CloseDrawer(mRightDrawer);
         else
@@ -389,9 +389,9 @@ public override bool OnOptionsItemSelected(IMenuItem item)
 private void newalert()
 {
   Android.App.AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
-  Android.Views.View view = LayoutInflater.Inflate(Resource.Layout.error, null);
+  Android.Views.View view = LayoutInflater.Inflate(Resource.Layout.InfoDetailDialog, null);
 
-  TextView txterr = view.FindViewById<TextView>(Resource.Id.txtError);
+  TextView txterr = view.FindViewById<TextView>(Resource.Id.InfoDetail);
 
   txterr.Text = Resources.GetString(Resource.String.problem);
 

@@ -47,9 +47,9 @@ namespace VeldaRia
 
             SQLite3.Config(SQLite3.ConfigOption.Serialized);
 
-            mDrawerLayout = FindViewById<DrawerLayout>(Resource.Id.drawer_layout);
+            mDrawerLayout = FindViewById<DrawerLayout>(Resource.Id.myDrawer);
 
-            mRightDrawer = FindViewById<ListView>(Resource.Id.right_drawer);
+            mRightDrawer = FindViewById<ListView>(Resource.Id.rightListView);
             mRightDrawer.Tag = 1;
 
             variables.menus();
@@ -64,7 +64,7 @@ namespace VeldaRia
               Resource.String.mnuDashboard,          //open description
               Resource.String.mnuDashboard           //close description
             );
-            mRightAdapter = new ArrayAdapter<RightMenuAdapter.rightmenu>(this, Resource.Layout.right_drawer_item, mRightItems);
+            mRightAdapter = new ArrayAdapter<RightMenuAdapter.rightmenu>(this, Resource.Layout.RightListTemplate, mRightItems);
             mRightDrawer.Adapter = new RightMenuAdapter(this, mRightItems);
             
             mDrawerLayout.SetDrawerListener(mDrawerToggle);
@@ -85,7 +85,7 @@ namespace VeldaRia
             TextView lblPoint = FindViewById<TextView>(Resource.Id.lblPoint);
             EditText txtCardNum = FindViewById<EditText>(Resource.Id.txtCardNum);
             EditText txtAmount = FindViewById<EditText>(Resource.Id.txtAmount);
-            CheckBox chkKasr = FindViewById<CheckBox>(Resource.Id.chkKasr);
+            CheckBox chkKasr = FindViewById<CheckBox>(Resource.Id.chkasr);
             lblMerchantid.Text = DataAccess.merchantRepository.Getmerchant(1).lblMerchantid;
             lblMerchantName.Text = DataAccess.merchantRepository.Getmerchant(1).lblMerchantName;
            
@@ -103,10 +103,10 @@ namespace VeldaRia
             var lblRemainedCredit = FindViewById<TextView>(Resource.Id.lblRemainedCredit);
             TextView lblsecpass = FindViewById<TextView>(Resource.Id.lblsecpass);
 
-            Button btnshow = FindViewById<Button>(Resource.Id.btnshow);
-            Button btnscan = FindViewById<Button>(Resource.Id.btnscan);
-            Button btnbuy = FindViewById<Button>(Resource.Id.btnbuy);
-            Button btnbuyfromcredit = FindViewById<Button>(Resource.Id.btnbuyfromcredit);
+            Button btnshow = FindViewById<Button>(Resource.Id.btnReadBarcode);
+            Button btnscan = FindViewById<Button>(Resource.Id.btnRead);
+            Button btnbuy = FindViewById<Button>(Resource.Id.btnBuy);
+            Button btnbuyfromcredit = FindViewById<Button>(Resource.Id.btnBuyFromCredit);
 
             btnshow.Click += async delegate
             {
@@ -114,7 +114,7 @@ namespace VeldaRia
                 {
                     AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
 
-                    var view = LayoutInflater.Inflate(Resource.Layout.loading, null);
+                    var view = LayoutInflater.Inflate(Resource.Layout.LoadingDialog, null);
                     builder.SetView(view);
                     builder.SetCancelable(false);
                     dialog = builder.Create();
@@ -195,7 +195,7 @@ namespace VeldaRia
                 {
                     AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
 
-                    var view = LayoutInflater.Inflate(Resource.Layout.loading, null);
+                    var view = LayoutInflater.Inflate(Resource.Layout.LoadingDialog, null);
                     builder.SetView(view);
                     builder.SetCancelable(false);
                     dialog = builder.Create();
@@ -308,10 +308,10 @@ namespace VeldaRia
         {
 
             AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
-            var view = LayoutInflater.Inflate(Resource.Layout.msgalert, null);
-            TextView lblresult = view.FindViewById<TextView>(Resource.Id.lblresult);
+            var view = LayoutInflater.Inflate(Resource.Layout.InfoDetailDialog, null);
+            TextView lblresult = view.FindViewById<TextView>(Resource.Id.InfoDetail);
             EditText txtAmount = FindViewById<EditText>(Resource.Id.txtAmount);
-            lblresult.Text = "مبلغ : " + String.Format("{0:#,0}", Convert.ToDecimal(txtAmount.Text)) + " تومان " + Resources.GetString(Resource.String.txtBuy);
+            lblresult.Text = "مبلغ : " + String.Format("{0:#,0}", Convert.ToDecimal(txtAmount.Text)) + " تومان " + Resources.GetString(Resource.String.buyask);
             builder.SetView(view);
             builder.SetPositiveButton(Resource.String.txtYes, buyClicked);
             builder.SetNegativeButton(Resource.String.mnuDashboard, CancelClicked);
@@ -322,7 +322,7 @@ namespace VeldaRia
 
             AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
 
-            var view = LayoutInflater.Inflate(Resource.Layout.loading, null);
+            var view = LayoutInflater.Inflate(Resource.Layout.LoadingDialog, null);
 
             builder.SetView(view);
             builder.SetCancelable(false);
@@ -467,12 +467,12 @@ namespace VeldaRia
         {
 
             AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
-            var view = LayoutInflater.Inflate(Resource.Layout.msgalert, null);
-            TextView lblresult = view.FindViewById<TextView>(Resource.Id.lblresult);
+            var view = LayoutInflater.Inflate(Resource.Layout.InfoDetailDialog, null);
+            TextView lblresult = view.FindViewById<TextView>(Resource.Id.InfoDetail);
             EditText txtAmount = FindViewById<EditText>(Resource.Id.txtAmount);
-            lblresult.Text = "مبلغ : " + String.Format("{0:#,0}", Convert.ToDecimal(txtAmount.Text)) + " تومان " + Resources.GetString(Resource.String.txtBuyfromcredit);
+            lblresult.Text = "مبلغ : " + String.Format("{0:#,0}", Convert.ToDecimal(txtAmount.Text)) + " تومان " + Resources.GetString(Resource.String.buyfromcreditask);
             builder.SetView(view);
-            builder.SetPositiveButton(Resource.String.btnbuyfromcredit, buyfromcreditClicked);
+            builder.SetPositiveButton(Resource.String.buyfromcredit, buyfromcreditClicked);
             builder.SetNegativeButton(Resource.String.mnuDashboard, CancelClicked);
             builder.Create().Show();
         }
@@ -481,7 +481,7 @@ namespace VeldaRia
 
             AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
 
-            var view = LayoutInflater.Inflate(Resource.Layout.loading, null);
+            var view = LayoutInflater.Inflate(Resource.Layout.LoadingDialog, null);
 
             builder.SetView(view);
             builder.SetCancelable(false);
@@ -557,7 +557,7 @@ namespace VeldaRia
                     lblRemainedCredit.Text = String.Format("{0:#,0}", Convert.ToDecimal(ci.lblRemainedCredit));
 
                     buyresult b = new buyresult();
-                    if (FindViewById<CheckBox>(Resource.Id.chkKasr).Checked)
+                    if (FindViewById<CheckBox>(Resource.Id.chkasr).Checked)
                         b = await Task.Run(() => b = s.kasrbuyfromcredit(txtAmount.Text.Replace(",", ""), txtCardNum.Text,
                         txtAmount.Text.Replace(",", ""), ci.lblCardactived,
                         lblPoint.Text.Replace(",", ""), lblRial.Text.Replace(",", ""), lblMerchantid.Text, ci.lblCardfname + " " + ci.lblcardlname, lblMerchantName.Text, lblmob.Text, lblRemainedCredit.Text.Replace(",", ""),
@@ -637,8 +637,8 @@ namespace VeldaRia
         private void msgalert(string msg)
         {
             AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
-            var view = LayoutInflater.Inflate(Resource.Layout.msgalert, null);
-            TextView lblresult = view.FindViewById<TextView>(Resource.Id.lblresult);
+            var view = LayoutInflater.Inflate(Resource.Layout.InfoDetailDialog, null);
+            TextView lblresult = view.FindViewById<TextView>(Resource.Id.InfoDetail);
             lblresult.Text = msg;
             builder.SetView(view);
             builder.SetNegativeButton(Resource.String.txtok, CancelClicked);
@@ -720,7 +720,7 @@ namespace VeldaRia
 
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            MenuInflater.Inflate(Resource.Menu.main_menu, menu);
+            MenuInflater.Inflate(Resource.Menu.action_bar, menu);
             return base.OnCreateOptionsMenu(menu);
         }
 
@@ -763,8 +763,8 @@ namespace VeldaRia
         private void newalert()
         {
             AlertDialog.Builder builder = new Android.App.AlertDialog.Builder(this);
-            var view = LayoutInflater.Inflate(Resource.Layout.newalert, null);
-            TextView lblresult = view.FindViewById<TextView>(Resource.Id.lblresult);
+            var view = LayoutInflater.Inflate(Resource.Layout.UpdateDetailDialog, null);
+            TextView lblresult = view.FindViewById<TextView>(Resource.Id.InfoDetail);
             lblresult.Text = Resources.GetString(Resource.String.txtnewversion);
             builder.SetView(view);
             builder.SetNegativeButton(Resource.String.txtok, CancelClicked);

@@ -37,11 +37,11 @@ namespace VeldaRia
         public static void menus()
         {
             VarRightmenus.Clear();
-            VarRightmenus.Add(new RightMenuAdapter.rightmenu { menuint = Resource.String.btnInquiry ,icon=Resource.Drawable.h});
-            VarRightmenus.Add(new RightMenuAdapter.rightmenu { menuint = Resource.String.customerNotification,icon=Resource.Drawable.h});
-            VarRightmenus.Add(new RightMenuAdapter.rightmenu { menuint = Resource.String.TitlePurchaseRegistration,icon=Resource.Drawable.h});
-            VarRightmenus.Add(new RightMenuAdapter.rightmenu { menuint = Resource.String.titlelog,icon=Resource.Drawable.h});
-            VarRightmenus.Add(new RightMenuAdapter.rightmenu { menuint = Resource.String.Exit,icon=Resource.Drawable.h});
+            VarRightmenus.Add(new RightMenuAdapter.rightmenu { menuint = Resource.String.kharidmoshtari ,icon=Resource.Drawable.h});
+            VarRightmenus.Add(new RightMenuAdapter.rightmenu { menuint = Resource.String.sabtenammoshtari,icon=Resource.Drawable.h});
+            VarRightmenus.Add(new RightMenuAdapter.rightmenu { menuint = Resource.String.faalkardankart,icon=Resource.Drawable.h});
+            VarRightmenus.Add(new RightMenuAdapter.rightmenu { menuint = Resource.String.logout,icon=Resource.Drawable.h});
+            VarRightmenus.Add(new RightMenuAdapter.rightmenu { menuint = Resource.String.exit,icon=Resource.Drawable.h});
         }
 
 

@@ -103,11 +103,11 @@ namespace VeldaRia
 
                         if (merchantRepository.Getmerchant().Count() == 0)
                             merchantInsert(mi.lblMerchantid, mi.lblMerchantName, mi.lblPoint, mi.lblRial, mi.lblerr,
-                                txtuser.Text, txtpass.Text,mi.fc);
+                                user, pass,mi.fc);
                         else
                         {
                             merchantUpdate(mi.lblMerchantid, mi.lblMerchantName, mi.lblPoint, mi.lblRial, mi.lblerr,
-                               txtuser.Text, txtpass.Text,mi.fc);
+                               user, pass,mi.fc);
                         }
                         StartActivity(typeof(dashboard));
                     }

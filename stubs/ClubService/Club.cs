@@ -131,22 +131,21 @@ namespace ClubService
                 ("lblRemainedCredit", Number(totals.Remaining)));
         }
 
-        /// <summary>The card's error, or null when it is known and active.</summary>
-        string CardError(string cardNumber)
+        /// <summary>Why a payment with this card and amount is refused, or null when it may go ahead.</summary>
+        string Refusal(Merchant merchant, string cardNumber, string amountText, out decimal amount)
         {
+            amount = 0;
             var card = Cards.FirstOrDefault(c => c.Number == cardNumber);
-            return card == null ? "کارت یافت نشد" : card.Active ? null : "کارت فعال نیست";
+            if (merchant == null) return Unauthorized;
+            if (card == null) return "کارت یافت نشد";
+            if (!card.Active) return "کارت فعال نیست";
+            return decimal.TryParse(amountText, NumberStyles.Number, Invariant, out amount) && amount > 0 ? null : "مبلغ نامعتبر است";
         }
-
-        static bool TryAmount(string text, out decimal amount) =>
-            decimal.TryParse(text, NumberStyles.Number, Invariant, out amount) && amount > 0;
 
         Dictionary<string, string> Buy(Merchant merchant, string cardNumber, string amountText)
         {
-            if (merchant == null) return Error(Unauthorized);
-            var error = CardError(cardNumber);
-            if (error != null) return Error(error);
-            if (!TryAmount(amountText, out var amount)) return Error("مبلغ نامعتبر است");
+            var refusal = Refusal(merchant, cardNumber, amountText, out var amount);
+            if (refusal != null) return Error(refusal);
             var totals = TotalsOf(merchant, cardNumber);
             var earned = Math.Floor(amount / merchant.Rial * merchant.Point);
             totals.Paid += amount;
@@ -159,10 +158,8 @@ namespace ClubService
         /// <summary>Pays from the card's remaining credit; kasr uses what remains up to the amount instead of refusing.</summary>
         Dictionary<string, string> BuyFromCredit(Merchant merchant, string cardNumber, string amountText, bool kasr)
         {
-            if (merchant == null) return Error(Unauthorized);
-            var error = CardError(cardNumber);
-            if (error != null) return Error(error);
-            if (!TryAmount(amountText, out var amount)) return Error("مبلغ نامعتبر است");
+            var refusal = Refusal(merchant, cardNumber, amountText, out var amount);
+            if (refusal != null) return Error(refusal);
             var totals = TotalsOf(merchant, cardNumber);
             if (amount > totals.Remaining && !kasr) return Error("اعتبار کافی نیست");
             totals.Used += Math.Min(amount, totals.Remaining);

@@ -124,7 +124,7 @@ namespace Android.App
         {
             if ((isPositive ? positive : negative) == null) throw new InvalidOperationException("the dialog has no such button");
             Dismiss();
-            (isPositive ? onPositive : onNegative)?.Invoke(this, new DialogClickEventArgs(isPositive ? -1 : -2));
+            (isPositive ? onPositive : onNegative)?.Invoke(this, new DialogClickEventArgs());
         }
 
         public class Builder

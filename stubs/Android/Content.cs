@@ -78,11 +78,7 @@ namespace Android.Content
     [Flags]
     public enum ActivityFlags { NewTask = 0x10000000 }
 
-    public class DialogClickEventArgs : EventArgs
-    {
-        public DialogClickEventArgs(int which) { Which = which; }
-        public int Which { get; }
-    }
+    public class DialogClickEventArgs : EventArgs { }
 }
 
 namespace Android.Content.Res

@@ -73,7 +73,7 @@ namespace VeldaRia.Tests
         {
             var path = Path.Combine(Folder, "veldaria.apk");
             File.Delete(path);
-            using (var zip = ZipFile(path))
+            using (var zip = new ZipArchive(File.Create(path), ZipArchiveMode.Create))
             {
                 using (var writer = new StreamWriter(zip.CreateEntry("AndroidManifest.xml").Open()))
                     writer.Write("<manifest package=\"" + package + "\" />");
@@ -81,8 +81,6 @@ namespace VeldaRia.Tests
                     writer.Write(certificate);
             }
         }
-
-        static ZipArchive ZipFile(string path) => new ZipArchive(File.Create(path), ZipArchiveMode.Create);
 
         public void Dispose() => Server.Stop();
     }

@@ -58,9 +58,19 @@ namespace VeldaRia
             if (isOnline)
             {
                 var s = new WebService();
-                updateinfo le = await Task.Run(() => {
-                    return s.update(ver);
-                });
+                updateinfo le;
+                try
+                {
+                    le = await Task.Run(() => {
+                        return s.update(ver);
+                    });
+                }
+                catch (Exception)
+                {
+                    Toast.MakeText(this, "خطا", ToastLength.Short).Show();
+                    FinishAffinity();
+                    return;
+                }
 
                 if (ver == le.appversion)
                 {
@@ -125,7 +135,8 @@ namespace VeldaRia
             }
             catch (Exception)
             {
-                
+                Toast.MakeText(this, "خطا", ToastLength.Short).Show();
+                CancelClicked(sender, e);
             }
         }
 
@@ -165,7 +176,7 @@ namespace VeldaRia
                 }
                 var notification = new Android.App.Notification(Resource.Drawable.Icon, "برنامه", timestamp);
                 notification.Flags = Android.App.NotificationFlags.AutoCancel;
-                notification.Flags = Android.App.NotificationFlags.OngoingEvent;
+                notification.Flags |= Android.App.NotificationFlags.OngoingEvent;
                 var intent = new Intent(Android.Content.Intent.ActionView)
                    .SetDataAndType(Android.Net.Uri.FromFile(new Java.IO.File(Android.OS.Environment.ExternalStorageDirectory + "/download/veldaria.apk")), "application/vnd.android.package-archive");
                 intent.AddFlags(ActivityFlags.NewTask);

@@ -175,6 +175,7 @@ namespace VeldaRia
                     }
                     catch
                     {
+                        Toast.MakeText(this, "خطا", ToastLength.Short).Show();
                     }
                     if ((this.dialog != null) && this.dialog.IsShowing)
                     {
@@ -253,6 +254,7 @@ namespace VeldaRia
                     }
                     catch
                     {
+                        Toast.MakeText(this, "خطا", ToastLength.Short).Show();
                     }
                     if ((this.dialog != null) && this.dialog.IsShowing)
                     {
@@ -454,6 +456,7 @@ namespace VeldaRia
             }
             catch
             {
+                msgalert("خطا");
             }
             if ((this.dialog != null) && this.dialog.IsShowing)
             {
@@ -626,6 +629,7 @@ namespace VeldaRia
             }
             catch
             {
+                msgalert("خطا");
             }
             if ((this.dialog != null) && this.dialog.IsShowing)
             {
@@ -737,7 +741,7 @@ namespace VeldaRia
                 else
                 {
                     int i = item.ItemId;
-                    if (i != 2131165262)
+                    if (i != Resource.Id.downloads)
                     {
                         b = base.OnOptionsItemSelected(item);
                     }

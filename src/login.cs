@@ -84,9 +84,19 @@ namespace VeldaRia
                     dialog.Show();
 
                     var s = new WebService();
-                    merchanfinfo mi = await Task.Run(() => {
-                        return s.getmerchantdetail(txtuser.Text, txtpass.Text);
-                    });
+                    merchanfinfo mi;
+                    try
+                    {
+                        mi = await Task.Run(() => {
+                            return s.getmerchantdetail(txtuser.Text, txtpass.Text);
+                        });
+                    }
+                    catch (Exception)
+                    {
+                        dialog.Dismiss();
+                        Android.Widget.Toast.MakeText(this, "خطا", Android.Widget.ToastLength.Short).Show();
+                        return;
+                    }
 
                     if (mi.lblerr == "succeed")
                     {
@@ -119,7 +129,7 @@ namespace VeldaRia
 
                         StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse("http://www.pay.example/RequestPageMobile.aspx?amt=" + amount +
                                                                                           "&id=" + mi.lblMerchantid +
-                                                                                          "&desc=" + desc
+                                                                                          "&desc=" + System.Uri.EscapeDataString(desc)
                         )));
                     }
                     else

@@ -24,6 +24,13 @@ namespace VeldaRia.Tests
                 Assert.EndsWith("closed\n", shown);
                 Assert.DoesNotContain("activity: login", shown);
             }
+            using (var run = new AppRun())
+            {
+                run.Server.Stop();
+                var shown = run.Start();
+                Assert.Contains("toast: خطا", shown);
+                Assert.EndsWith("closed\n", shown);
+            }
         }
 
         [Fact]
@@ -51,6 +58,14 @@ namespace VeldaRia.Tests
                 Assert.DoesNotContain("install:", shown);
                 Assert.False(File.Exists(run.Host.ExternalStorage + "/download/veldaria.apk"));
             }
+            using (var run = new AppRun(appVersion: "1.0.2.0"))
+            {
+                run.Start();
+                run.Server.Stop();
+                var shown = run.Do("dialog positive");
+                Assert.Contains("toast: خطا", shown);
+                Assert.Contains("activity: login", shown);
+            }
         }
 
         [Fact]
@@ -68,7 +83,7 @@ namespace VeldaRia.Tests
                 run.Do("type txtuser cafe", "type txtpass 4321");
                 var shown = run.Do("click btnlogin");
                 Assert.Contains("toast: به علت بدهی به صفحه پرداخت هدایت میشوید", shown);
-                Assert.Contains("browser: http://www.pay.example/RequestPageMobile.aspx?amt=150000&id=1002&desc=پرداخت توسط کافه نمونه", shown);
+                Assert.Contains("browser: http://www.pay.example/RequestPageMobile.aspx?amt=150000&id=1002&desc=" + System.Uri.EscapeDataString("پرداخت توسط کافه نمونه"), shown);
 
                 run.Do("type txtuser shop", "type txtpass 1234", "click btnlogin");
                 Assert.Single(merchantRepository.Getmerchant());
@@ -76,6 +91,13 @@ namespace VeldaRia.Tests
 
                 run.Do("network off", "item rightListView 3", "type txtuser shop", "type txtpass 1234");
                 Assert.Contains(Offline, run.Do("click btnlogin"));
+            }
+            using (var run = new AppRun())
+            {
+                run.Start();
+                run.Server.Stop();
+                Assert.Contains("toast: خطا", run.Do("type txtuser shop", "type txtpass 1234", "click btnlogin"));
+                Assert.DoesNotContain("dialog:", run.Do("screen"));
             }
         }
 
@@ -151,6 +173,10 @@ namespace VeldaRia.Tests
                 Assert.Equal("lblRemainedCredit TextView \"25\"", run.Field("lblRemainedCredit"));
                 Assert.Equal("lblCount TextView \"1\"", run.Field("lblCount"));
                 Assert.Equal(250000m, run.Club.Totals[("1001", Card)].Paid);
+
+                run.Server.Stop();
+                run.Do("dialog negative", "type txtAmount 1000", "click btnBuy");
+                Assert.Contains("dialog: خطا [تایید]", run.Do("dialog positive"));
             }
         }
 
@@ -173,6 +199,10 @@ namespace VeldaRia.Tests
                 run.Do("dialog negative", "click chkasr", "type txtAmount 100", "click btnBuyFromCredit");
                 Assert.Contains("dialog: از اعتبار استفاده شد", run.Do("dialog positive"));
                 Assert.Equal("lblRemainedCredit TextView \"0\"", run.Field("lblRemainedCredit"));
+
+                run.Server.Stop();
+                run.Do("dialog negative", "type txtAmount 1", "click btnBuyFromCredit");
+                Assert.Contains("dialog: خطا [تایید]", run.Do("dialog positive"));
             }
         }
 

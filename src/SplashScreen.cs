@@ -58,10 +58,10 @@ namespace VeldaRia
             if (isOnline)
             {
                 var s = new WebService();
-                updateinfo le;
+                updateinfo info;
                 try
                 {
-                    le = await Task.Run(() => {
+                    info = await Task.Run(() => {
                         return s.update(ver);
                     });
                 }
@@ -72,16 +72,16 @@ namespace VeldaRia
                     return;
                 }
 
-                if (ver == le.appversion)
+                if (ver == info.appversion)
                 {
                     Java.Lang.Thread.Sleep(300);
                     StartActivity(typeof(login));
                 }
-                else if (le.appname.Contains("-force"))
+                else if (info.appname.Contains("-force"))
                 {
                     Toast.MakeText(this, "نیاز به ورژن جدید ، بروز رسانی ضروری است", ToastLength.Long).Show();
                     global::System.IO.File.Delete(Android.OS.Environment.ExternalStorageDirectory + "/download/veldaria.apk");
-                    DownloadFile(le.appaddress, Android.OS.Environment.ExternalStorageDirectory + "/download/");
+                    DownloadFile(info.appaddress, Android.OS.Environment.ExternalStorageDirectory + "/download/");
 
                     pg.Visibility = ViewStates.Visible;
                 }
@@ -126,12 +126,12 @@ namespace VeldaRia
                 pg.Visibility = ViewStates.Visible;
 
                 var s = new WebService();
-                updateinfo le = await Task.Run(() => {
+                updateinfo info = await Task.Run(() => {
                     return s.update(ver);
                 });
 
                 global::System.IO.File.Delete(Android.OS.Environment.ExternalStorageDirectory + "/download/veldaria.apk");
-                DownloadFile(le.appaddress, Android.OS.Environment.ExternalStorageDirectory + "/download/");
+                DownloadFile(info.appaddress, Android.OS.Environment.ExternalStorageDirectory + "/download/");
             }
             catch (Exception)
             {
@@ -226,10 +226,10 @@ namespace VeldaRia
         void DownloadProgressCallback(object sender, DownloadProgressChangedEventArgs e)
         {
             ProgressBar prog = FindViewById<ProgressBar>(Resource.Id.ProgressBar);
-            int im = Convert.ToInt32(e.TotalBytesToReceive.ToString());
+            int m_total = Convert.ToInt32(e.TotalBytesToReceive.ToString());
             int m_prog = Convert.ToInt32(e.BytesReceived.ToString());
             int m_progPercentage = Convert.ToInt32(e.ProgressPercentage.ToString());
-            prog.Max = im; // sets the maximum value of the progress bar
+            prog.Max = m_total; // sets the maximum value of the progress bar
             prog.Progress = m_prog; // sets the current value of the progress bar
 
         }

@@ -136,7 +136,7 @@ namespace VeldaRia
       var txtLastnameac = FindViewById<TextView>(Resource.Id.txtLastnameac);
       var txtUsernameac = FindViewById<TextView>(Resource.Id.txtUsernameac);
       var txtIdac = FindViewById<TextView>(Resource.Id.txtIdac);
-      var txtMerchantNameac = FindViewById<TextView>(Resource.Id.txtFarsiDateEnteredac);
+      var txtFarsiDateEnteredac = FindViewById<TextView>(Resource.Id.txtFarsiDateEnteredac);
       var txtMobileac = FindViewById<TextView>(Resource.Id.txtMobileac);
 
 
@@ -328,7 +328,7 @@ namespace VeldaRia
           var txtLastnameac = FindViewById<TextView>(Resource.Id.txtLastnameac);
           var txtUsernameac = FindViewById<TextView>(Resource.Id.txtUsernameac);
           var txtIdac = FindViewById<TextView>(Resource.Id.txtIdac);
-          var txtMerchantNameac = FindViewById<TextView>(Resource.Id.txtFarsiDateEnteredac);
+          var txtFarsiDateEnteredac = FindViewById<TextView>(Resource.Id.txtFarsiDateEnteredac);
           var txtMobileac = FindViewById<TextView>(Resource.Id.txtMobileac);
 
 
@@ -336,7 +336,7 @@ namespace VeldaRia
           txtLastnameac.Text =lua.LastName;
           txtUsernameac.Text = lua.UserName;
           txtIdac.Text = lua.Id;
-          txtMerchantNameac.Text = lua.FarsiDateEntered;
+          txtFarsiDateEnteredac.Text = lua.FarsiDateEntered;
           txtMobileac.Text = lua.Mobile;
         }
         catch

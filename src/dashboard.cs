@@ -103,12 +103,12 @@ namespace VeldaRia
             var lblRemainedCredit = FindViewById<TextView>(Resource.Id.lblRemainedCredit);
             TextView lblsecpass = FindViewById<TextView>(Resource.Id.lblsecpass);
 
-            Button btnshow = FindViewById<Button>(Resource.Id.btnReadBarcode);
-            Button btnscan = FindViewById<Button>(Resource.Id.btnRead);
+            Button btnReadBarcode = FindViewById<Button>(Resource.Id.btnReadBarcode);
+            Button btnRead = FindViewById<Button>(Resource.Id.btnRead);
             Button btnbuy = FindViewById<Button>(Resource.Id.btnBuy);
             Button btnbuyfromcredit = FindViewById<Button>(Resource.Id.btnBuyFromCredit);
 
-            btnshow.Click += async delegate
+            btnReadBarcode.Click += async delegate
             {
                 if (isOnline)
                 {
@@ -190,7 +190,7 @@ namespace VeldaRia
             };
 
 
-            btnscan.Click += async delegate
+            btnRead.Click += async delegate
             {
                 if (isOnline)
                 {

@@ -37,7 +37,6 @@ namespace VeldaRia
         public static int pro = 0;
         public static string ver = "1.0.1.5";
         public bool isOnline;
-        private WebClient webClient;
         private Android.App.NotificationManager _notificationManager;
 
         protected override async void OnCreate(Bundle bundle)
@@ -166,8 +165,6 @@ namespace VeldaRia
                 timestamp = (long)(DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
                 timestamp = timestamp - 7200000;
 
-                long when = DateTime.Now.Ticks;
-
                 _notificationManager = GetSystemService(Context.NotificationService) as Android.App.NotificationManager;
 
                 if (_notificationManager == null)
@@ -181,8 +178,6 @@ namespace VeldaRia
                    .SetDataAndType(Android.Net.Uri.FromFile(new Java.IO.File(Android.OS.Environment.ExternalStorageDirectory + "/download/veldaria.apk")), "application/vnd.android.package-archive");
                 intent.AddFlags(ActivityFlags.NewTask);
                 Android.App.PendingIntent pendingIntent = Android.App.PendingIntent.GetActivity(this, 0, intent, 0);
-
-                var _builder = new Android.App.Notification.Builder(this);
 
                 notification.SetLatestEventInfo(this, "بروز رسانی برنامه کامل شد", "برای نصب کلیک کنید" , pendingIntent);
                 _notificationManager.Notify(666, notification);
@@ -226,9 +221,8 @@ namespace VeldaRia
         void DownloadProgressCallback(object sender, DownloadProgressChangedEventArgs e)
         {
             ProgressBar prog = FindViewById<ProgressBar>(Resource.Id.ProgressBar);
-            int m_total = Convert.ToInt32(e.TotalBytesToReceive.ToString());
-            int m_prog = Convert.ToInt32(e.BytesReceived.ToString());
-            int m_progPercentage = Convert.ToInt32(e.ProgressPercentage.ToString());
+            int m_total = Convert.ToInt32(e.TotalBytesToReceive);
+            int m_prog = Convert.ToInt32(e.BytesReceived);
             prog.Max = m_total; // sets the maximum value of the progress bar
             prog.Progress = m_prog; // sets the current value of the progress bar
 

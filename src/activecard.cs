@@ -35,7 +35,6 @@ namespace VeldaRia
     private Android.Support.V4.App.ActionBarDrawerToggle mDrawerToggle;
 
     private ListView mRightDrawer;
-    private ArrayAdapter mLeftAdapter;
     private ArrayAdapter mRightAdapter;
     List<RightMenuAdapter.rightmenu> mRightItems = new List<RightMenuAdapter.rightmenu>();
     protected merchant newmerchant = new merchant();
@@ -245,8 +244,6 @@ namespace VeldaRia
             }
             txtCardNumac.Text = zero + txtCardNumac.Text;
 
-            lastuseradded lua = new lastuseradded();
-
             await Task.Run(() =>
            {
              // The customer id, first name and mobile come from the fields filled by filldata. The
@@ -313,7 +310,7 @@ namespace VeldaRia
 
         try
         {
-          lastuseradded lua = new lastuseradded();{
+          lastuseradded lua = new lastuseradded();
           WebService s = new WebService();
 
           // The web call runs off the UI thread. The view updates below run after the await, back
@@ -321,7 +318,6 @@ namespace VeldaRia
           await Task.Run(() =>
           { lua = s.getlatestcus(merchantRepository.Getmerchant(1).lblMerchantid,merchantRepository.Getmerchant(1).fc); }
           );
-        }
 
 
           var txtFirstNameac = FindViewById<TextView>(Resource.Id.txtFirstNameac);
@@ -372,9 +368,6 @@ namespace VeldaRia
     private void mRightDrawer_ItemClick(object sender, ListView.ItemClickEventArgs e)
     {
 
-      RightMenuAdapter.rightmenu item = mRightItems[e.Position];
-
-      Intent myIntent = new Intent(this, typeof(wview));
       switch (e.Position)
       {
         case 0:
@@ -496,7 +489,7 @@ namespace VeldaRia
         }
       }
 
-      catch (Exception e)
+      catch (Exception)
       {
 
         // Any exception during menu handling shows the error dialog, and the event is reported as

@@ -31,7 +31,6 @@ namespace VeldaRia
     private Android.Support.V4.App.ActionBarDrawerToggle mDrawerToggle;
 
     private ListView mRightDrawer;
-    private ArrayAdapter mLeftAdapter;
     private ArrayAdapter mRightAdapter;
     List<RightMenuAdapter.rightmenu> mRightItems = new List<RightMenuAdapter.rightmenu>();
     protected merchant newmerchant = new merchant();
@@ -257,9 +256,6 @@ private void CancelClicked(object sender, DialogClickEventArgs e)
 void mRightDrawer_ItemClick(object sender, ListView.ItemClickEventArgs e)
 {
 
-  RightMenuAdapter.rightmenu item = mRightItems[e.Position];
-
-  Intent myIntent = new Intent(this, typeof(wview));
   switch (e.Position)
   {
     case 0:
@@ -374,7 +370,7 @@ public override bool OnOptionsItemSelected(IMenuItem item)
     }
   }
 
-  catch (Exception e)
+  catch (Exception)
   {
 
     // Any exception here shows the error dialog, and the item is reported as not handled.

@@ -32,7 +32,6 @@ namespace VeldaRia
         DrawerLayout mDrawerLayout;
         ListView mRightDrawer;
         ActionBarDrawerToggle mDrawerToggle;
-        ArrayAdapter mLeftAdapter;
         ArrayAdapter mRightAdapter;
       
 
@@ -143,8 +142,7 @@ namespace VeldaRia
                         }
                         txtCardNum.Text = zeros + txtCardNum.Text;
                         var s = new WebService();
-                        carddetailinfo ci = new carddetailinfo();
-                        ci = await Task.Run(() => ci = s.showcarddetail(DataAccess.merchantRepository.Getmerchant(1).lblMerchantid, txtCardNum.Text, DataAccess.merchantRepository.Getmerchant(1).fc));
+                        carddetailinfo ci = await Task.Run(() => s.showcarddetail(DataAccess.merchantRepository.Getmerchant(1).lblMerchantid, txtCardNum.Text, DataAccess.merchantRepository.Getmerchant(1).fc));
 
                         if (ci.lblerr == "")
                         {
@@ -171,7 +169,6 @@ namespace VeldaRia
                         {
                             Toast.MakeText(this, ci.lblerr, ToastLength.Short).Show();
                         }
-                        ci = null;
                     }
                     catch
                     {
@@ -222,8 +219,7 @@ namespace VeldaRia
                         }
                         txtCardNum.Text = zeros + txtCardNum.Text;
                         var s = new WebService();
-                        carddetailinfo ci = new carddetailinfo();
-                        ci = await Task.Run(() => ci = s.showcarddetail(DataAccess.merchantRepository.Getmerchant(1).lblMerchantid, txtCardNum.Text, DataAccess.merchantRepository.Getmerchant(1).fc));
+                        carddetailinfo ci = await Task.Run(() => s.showcarddetail(DataAccess.merchantRepository.Getmerchant(1).lblMerchantid, txtCardNum.Text, DataAccess.merchantRepository.Getmerchant(1).fc));
 
                         if (ci.lblerr == "")
                         {
@@ -250,7 +246,6 @@ namespace VeldaRia
                         {
                             Toast.MakeText(this, ci.lblerr, ToastLength.Short).Show();
                         }
-                        ci = null;
                     }
                     catch
                     {
@@ -366,7 +361,7 @@ namespace VeldaRia
                 lblRemainedCredit.Text = "";
 
                 var s = new WebService();
-                carddetailinfo ci = new carddetailinfo();
+                carddetailinfo ci;
                 int i = txtCardNum.Text.Length;
                 string zeros = "";
                 for (int z = 0; z < (16 - i); z++)
@@ -374,7 +369,7 @@ namespace VeldaRia
                     zeros = "0" + zeros;
                 }
                 txtCardNum.Text = zeros + txtCardNum.Text;
-                ci = await Task.Run(() => ci = s.showcarddetail(DataAccess.merchantRepository.Getmerchant(1).lblMerchantid, txtCardNum.Text, DataAccess.merchantRepository.Getmerchant(1).fc));
+                ci = await Task.Run(() => s.showcarddetail(DataAccess.merchantRepository.Getmerchant(1).lblMerchantid, txtCardNum.Text, DataAccess.merchantRepository.Getmerchant(1).fc));
 
                 if (ci.lblerr == "")
                 {
@@ -402,13 +397,12 @@ namespace VeldaRia
                     long zarib = Convert.ToInt64(amount1 / lblrial1 * lblpoint1);
                     lblRemainedCredit.Text = (Convert.ToDecimal(ci.lblRemainedCredit) + zarib).ToString();
 
-                    buyresult b = new buyresult();
-                    b = await Task.Run(() => b = s.buy(txtAmount.Text.Replace(",", ""), txtCardNum.Text,
+                    buyresult b = await Task.Run(() => s.buy(txtAmount.Text.Replace(",", ""), txtCardNum.Text,
                     txtAmount.Text.Replace(",", ""), ci.lblCardactived,
                     lblPoint.Text.Replace(",", ""), lblRial.Text.Replace(",", ""), lblMerchantid.Text, ci.lblCardfname + " " + ci.lblcardlname, lblMerchantName.Text,
                       lblmob.Text, lblRemainedCredit.Text.Replace(",", ""), DataAccess.merchantRepository.Getmerchant(1).fc));
 
-                    ci = await Task.Run(() => ci = s.showcarddetail(DataAccess.merchantRepository.Getmerchant(1).lblMerchantid, txtCardNum.Text, DataAccess.merchantRepository.Getmerchant(1).fc));
+                    ci = await Task.Run(() => s.showcarddetail(DataAccess.merchantRepository.Getmerchant(1).lblMerchantid, txtCardNum.Text, DataAccess.merchantRepository.Getmerchant(1).fc));
 
                     if (ci.lblerr == "")
                     {
@@ -528,7 +522,7 @@ namespace VeldaRia
                 lblRemainedCredit.Text = "";
 
                 var s = new WebService();
-                carddetailinfo ci = new carddetailinfo();
+                carddetailinfo ci;
                 int i = txtCardNum.Text.Length;
                 string zeros = "";
                 for (int z = 0; z < (16 - i); z++)
@@ -536,7 +530,7 @@ namespace VeldaRia
                     zeros = "0" + zeros;
                 }
                 txtCardNum.Text = zeros + txtCardNum.Text;
-                ci = await Task.Run(() => ci = s.showcarddetail(DataAccess.merchantRepository.Getmerchant(1).lblMerchantid, txtCardNum.Text, DataAccess.merchantRepository.Getmerchant(1).fc));
+                ci = await Task.Run(() => s.showcarddetail(DataAccess.merchantRepository.Getmerchant(1).lblMerchantid, txtCardNum.Text, DataAccess.merchantRepository.Getmerchant(1).fc));
 
                 if (ci.lblerr == "")
                 {
@@ -559,14 +553,14 @@ namespace VeldaRia
                     lblUsedCredit.Text = String.Format("{0:#,0}", Convert.ToDecimal(ci.lblUsedCredit));
                     lblRemainedCredit.Text = String.Format("{0:#,0}", Convert.ToDecimal(ci.lblRemainedCredit));
 
-                    buyresult b = new buyresult();
+                    buyresult b;
                     if (FindViewById<CheckBox>(Resource.Id.chkasr).Checked)
-                        b = await Task.Run(() => b = s.kasrbuyfromcredit(txtAmount.Text.Replace(",", ""), txtCardNum.Text,
+                        b = await Task.Run(() => s.kasrbuyfromcredit(txtAmount.Text.Replace(",", ""), txtCardNum.Text,
                         txtAmount.Text.Replace(",", ""), ci.lblCardactived,
                         lblPoint.Text.Replace(",", ""), lblRial.Text.Replace(",", ""), lblMerchantid.Text, ci.lblCardfname + " " + ci.lblcardlname, lblMerchantName.Text, lblmob.Text, lblRemainedCredit.Text.Replace(",", ""),
                         lblTotalcreditfromus.Text.Replace(",", ""), lblUsedCredit.Text.Replace(",", ""), DataAccess.merchantRepository.Getmerchant(1).fc));
                     else
-                        b = await Task.Run(() => b = s.buyfromcredit(txtAmount.Text.Replace(",", ""), txtCardNum.Text,
+                        b = await Task.Run(() => s.buyfromcredit(txtAmount.Text.Replace(",", ""), txtCardNum.Text,
                         txtAmount.Text.Replace(",", ""), ci.lblCardactived,
                         lblPoint.Text.Replace(",", ""), lblRial.Text.Replace(",", ""), lblMerchantid.Text, ci.lblCardfname + " " + ci.lblcardlname, lblMerchantName.Text, lblmob.Text, lblRemainedCredit.Text.Replace(",", ""),
                         lblTotalcreditfromus.Text.Replace(",", ""), lblUsedCredit.Text.Replace(",", ""), DataAccess.merchantRepository.Getmerchant(1).fc));
@@ -581,7 +575,7 @@ namespace VeldaRia
                     lblCount.Text = "";
                     lblUsedCredit.Text = "";
                     lblRemainedCredit.Text = "";
-                    ci = await Task.Run(() => ci = s.showcarddetail(DataAccess.merchantRepository.Getmerchant(1).lblMerchantid, txtCardNum.Text, DataAccess.merchantRepository.Getmerchant(1).fc));
+                    ci = await Task.Run(() => s.showcarddetail(DataAccess.merchantRepository.Getmerchant(1).lblMerchantid, txtCardNum.Text, DataAccess.merchantRepository.Getmerchant(1).fc));
 
                     if (ci.lblerr == "")
                     {
@@ -672,8 +666,6 @@ namespace VeldaRia
 
         private void mRightDrawer_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            var item = mRightItems[e.Position];
-            var newbankintent = new Intent(this, typeof(wview));
             switch (e.Position)
             {
                 case 0:
@@ -740,8 +732,7 @@ namespace VeldaRia
                 }
                 else
                 {
-                    int i = item.ItemId;
-                    if (i != Resource.Id.downloads)
+                    if (item.ItemId != Resource.Id.downloads)
                     {
                         b = base.OnOptionsItemSelected(item);
                     }
@@ -756,7 +747,7 @@ namespace VeldaRia
 
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 newalert();
                 return false;

@@ -180,11 +180,6 @@ namespace Android.App
             Title = contentTitle;
             Text = contentText;
         }
-
-        public class Builder
-        {
-            public Builder(Context context) { }
-        }
     }
 
     public class NotificationManager

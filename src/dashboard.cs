@@ -692,7 +692,7 @@ namespace VeldaRia
         {
             var inputMethodManager = (InputMethodManager)GetSystemService(Context.InputMethodService);
             if (this.CurrentFocus != null)
-                inputMethodManager.HideSoftInputFromWindow(this.CurrentFocus.WindowToken, 0);
+                inputMethodManager.HideSoftInputFromWindow(this.CurrentFocus.WindowToken, HideSoftInputFlags.None);
 
         }
 
